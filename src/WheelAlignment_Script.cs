@@ -14,6 +14,7 @@ public class WheelAlignment_Script : MonoBehaviour {
 	void Start ()
 	{
     	StartCoroutine(WheelSlip());			
+    	StartCoroutine(timer());
 		skidSound = GameObject.Find("SkidSound");
 	}
 		

@@ -1,0 +1,8 @@
+/// <summary>
+/// The way a camera button turns the camera target.
+/// </summary>
+public enum Directions
+{
+    izquierda,
+    derecha
+}
