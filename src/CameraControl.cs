@@ -66,7 +66,7 @@ public class CameraControl : MonoBehaviour
             // Only reached on desktop with no mouse button held. The Slerp factor grows with
             // Time.time, so after 10 seconds of play it is 1 and the rotation snaps straight to
             // startRotation.
-            this.cameraTarget.localRotation = Quaternion.Slerp(this.transform.localRotation, this.startRotation, Time.time * 0.1f);
+            this.cameraTarget.localRotation = Quaternion.Slerp(this.cameraTarget.localRotation, this.startRotation, Time.time * 0.1f);
         }
     }
     public virtual void Main()
