@@ -193,7 +193,6 @@ namespace UnityEngine
         public Vector3 localPosition
         {
             get { return this.position; }
-            set { this.position = value; }
         }
 
         public Quaternion localRotation
