@@ -49,8 +49,8 @@ public class SteeringWheelRetina : MonoBehaviour
 							if (Input.mousePosition.y < 320)
 							{
 								// Vector2.Angle is unsigned (0..180); the sign comes from which
-								// side of x = 80 the point lies.
-								if (Input.mousePosition.x < 80)
+								// side of the pivot (x = 160) the point lies.
+								if (Input.mousePosition.x < 160)
 								{
 									angle = (-Vector2.Angle(new Vector2(0,1),(Vector2)Input.mousePosition - pivotPoint));
 								}
@@ -74,7 +74,7 @@ public class SteeringWheelRetina : MonoBehaviour
 						{
 							if (ua.position.y < 320)
 							{
-								if (ua.position.x < 80)
+								if (ua.position.x < 160)
 								{
 									angle = (-Vector2.Angle(new Vector2(0,1),ua.position - pivotPoint));
 								}
