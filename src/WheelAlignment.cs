@@ -47,6 +47,7 @@ public class WheelAlignment : MonoBehaviour
 				// frame.
 				RotationValue += CorrespondingColliderRotation.rpm *6 *Time.deltaTime;
 				cfgJoint.zMotion = ConfigurableJointMotion.Locked;
+				CorrespondingCollider.brakeTorque = 0;
 			}
 			
 			else
