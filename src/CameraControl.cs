@@ -22,7 +22,7 @@ public class CameraControl : MonoBehaviour
         var color = this.guiTexture.color;
         color.a = 0.2f;
         this.guiTexture.color = color;
-        if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
+        if ((Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) && Input.touches.Length > 0)
         {
             for (var n = 0; n < Input.touches.Length; n++)
             {
@@ -63,7 +63,8 @@ public class CameraControl : MonoBehaviour
         }
         else
         {
-            // Only reached on desktop with no mouse button held. The Slerp factor grows with
+            // Reached with no finger on the screen of a phone, or on desktop with no mouse button
+            // held. The Slerp factor grows with
             // Time.time, so after 10 seconds of play it is 1 and the rotation snaps straight to
             // startRotation.
             this.cameraTarget.localRotation = Quaternion.Slerp(this.cameraTarget.localRotation, this.startRotation, Time.time * 0.1f);
