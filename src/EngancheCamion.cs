@@ -44,9 +44,8 @@ public class EngancheCamion : MonoBehaviour
             {
                 this.guiEnganche.enabled = false;
             }
+            this.permitirEnganchar = false;
         }
-        // Any collider leaving clears permitirEnganchar, even one that is not the trailer hitch.
-        this.permitirEnganchar = false;
     }
     public virtual void Enganchar()
     {
