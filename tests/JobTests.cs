@@ -129,6 +129,11 @@ public class JobTests
         game.Line("mouse 240 160 1");
         game.Line("frames");
         Assert.Equal(90, game.steeringWheelRetina.angle, 2);
+        game.Line("mouse 120 160 1");
+        game.Line("frames");
+        Assert.Equal(-90, game.steeringWheelRetina.angle, 2);
+        var phone = JobTests.Drive(RuntimePlatform.Android, 0, "touch 120 160 Stationary", "frames");
+        Assert.Equal(-90, phone.steeringWheelRetina.angle, 2);
         Assert.Equal(256, GUI.drawn.Single(d => d.texture.name == "volanteRetina").rect.width);
     }
 
@@ -176,7 +181,7 @@ public class JobTests
     [Fact]
     public void QAndETurnTheCameraTargetQFirst()
     {
-        var game = JobTests.Drive(RuntimePlatform.Android, 0, "keys q e", "frames 30");
+        var game = JobTests.Drive(RuntimePlatform.Android, 0, "touch 890 90 Stationary", "keys q e", "frames 30");
         Assert.Equal(90, Game.Yaw(game.cameraTarget), 1);
         game.Line("keys e");
         game.Line("frames 15");

@@ -125,6 +125,8 @@ public class RuleTests
         Assert.InRange(Game.Yaw(game.cameraTarget), 1, 89);
         game.Line("frames 240");
         Assert.Equal(0, Game.Yaw(game.cameraTarget), 1);
+        var phone = JobTests.Drive(RuntimePlatform.Android, 0, "touch 390 60 Stationary", "frames 30", "touch", "frames");
+        Assert.InRange(Game.Yaw(phone.cameraTarget), 1, 89);
     }
 
     [Fact]
@@ -138,6 +140,7 @@ public class RuleTests
         game.Line("mouse 880 540 0");
         game.Line("frames 2");
         Assert.Equal(ConfigurableJointMotion.Locked, game.joint.zMotion);
+        Assert.Equal(0, game.trailerWheels[0].brakeTorque);
         game.truck.MiddleLeftWheel.rpm = 300;
         var before = wheel.RotationValue;
         game.Line("frames");
