@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 /// <summary>
 /// Sets the frame rate and records the display type that the rotating GUI scales by.
 /// </summary>
@@ -35,14 +34,14 @@ public class DetectDevice : MonoBehaviour
         }
         // Screen.dpi can be 0 when the platform cannot report it, which leaves the display type
         // unchanged.
-        MonoBehaviour.print(RuntimeServices.op_Addition(@"Screen Size ", Screen.dpi));
+        MonoBehaviour.print(@"Screen Size " + Screen.dpi);
         // Above 270 dpi the screen counts as a retina iPhone, so RotableGui doubles its size and
         // offset.
         if (Screen.dpi > 270)
         {
             DetectDevice.theDisplayType = DisplayType.retinaIPhone;
         }
-        MonoBehaviour.print(RuntimeServices.op_Addition(@"num lights", QualitySettings.pixelLightCount));
+        MonoBehaviour.print(@"num lights" + QualitySettings.pixelLightCount);
     }
     public virtual void SetQuality(bool isHigh)
     {
