@@ -13,11 +13,11 @@ public class SceneLoad : MonoBehaviour
     }
     public virtual void Start()
     {
-        StartCoroutine_Auto(this.LoadScene(this.sceneName, this.time));
+        this.StartCoroutine(this.LoadScene(this.sceneName, this.time));
     }
     public virtual IEnumerator LoadScene(string sceneName, int time)
     {
-        yield return new WaitForSeconds((float)time);
+        yield return new WaitForSeconds(time);
         Application.LoadLevel(sceneName);
     }
     public virtual void Main()

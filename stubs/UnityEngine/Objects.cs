@@ -143,11 +143,6 @@ namespace UnityEngine
             MonoBehaviour.Step(coroutine);
         }
 
-        public void StartCoroutine_Auto(IEnumerator routine)
-        {
-            this.StartCoroutine(routine);
-        }
-
         /// <summary>The host's once-a-frame step; routines of objects no longer live are dropped.</summary>
         public static void StepCoroutines()
         {
