@@ -24,7 +24,6 @@ public class BotonEngancharDesenganchar : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        var acoplado = true;
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {
             for (var n = 0; n < Input.touches.Length; n++)
@@ -33,7 +32,7 @@ public class BotonEngancharDesenganchar : MonoBehaviour
                 {
                     // Unhitching is always allowed; hitching also needs permitirEnganchar, which
                     // is set only while the hitch triggers overlap.
-                    if (this.engancheAcopladoScript.enganchado == acoplado)
+                    if (this.engancheAcopladoScript.enganchado)
                     {
                         // AttachedTrailer is set before the joint changes so the truck script and
                         // the joint agree on the trailer state within the same frame.
@@ -52,7 +51,7 @@ public class BotonEngancharDesenganchar : MonoBehaviour
         }
         else if ((Input.GetMouseButtonDown(0) && this.guiTexture.HitTest(Input.mousePosition)))
         {
-            if (this.engancheAcopladoScript.enganchado == acoplado)
+            if (this.engancheAcopladoScript.enganchado)
             {
                 this.truckScript.AttachedTrailer = false;
                 this.engancheAcopladoScript.Desenganchar();
