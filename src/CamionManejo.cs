@@ -126,11 +126,11 @@ public class CamionManejo : MonoBehaviour
         if (this.EngineRPM <= this.MinEngineRPM)
         {
             var ShiftDownAt = this.CurrentGear;
-            for (var n0 = this.GearRatio.Length - 1; n0 >= 0; n0--)
+            for (var i = this.GearRatio.Length - 1; i >= 0; i--)
             {
-                if (this.FrontLeftWheel.rpm * this.GearRatio[n0] > this.MinEngineRPM)
+                if (this.FrontLeftWheel.rpm * this.GearRatio[i] > this.MinEngineRPM)
                 {
-                    ShiftDownAt = n0;
+                    ShiftDownAt = i;
                     break;
                 }
             }

@@ -15,8 +15,8 @@ public class DetectDevice : MonoBehaviour
     }
     public virtual void Start()
     {
-        var emitterIndex = 0;
         var simpleIndex = 0;
+        var goodIndex = 0;
         this.hiResStuff = GameObject.Find(@"HiRes");
         this.lowResStuff = GameObject.Find(@"LowRes");
         Application.targetFrameRate = 30;
@@ -25,11 +25,11 @@ public class DetectDevice : MonoBehaviour
         {
             if (names[i] == @"Simple")
             {
-                emitterIndex = i;
+                simpleIndex = i;
             }
             if (names[i] == @"Good")
             {
-                simpleIndex = i;
+                goodIndex = i;
             }
         }
         // Screen.dpi can be 0 when the platform cannot report it, which leaves the display type

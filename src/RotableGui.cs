@@ -86,20 +86,20 @@ public class RotableGui : MonoBehaviour
     }
     public virtual void OnGUI()
     {
-        var fAngle = this.angle;
+        var previousAngle = this.angle;
         this.angle = -this.steeringWheelScript.angle;
         this.trabado = null;
         // A jump of more than 180 degrees is taken as a wrap past the stop, so the old angle is
         // kept and trabado records the side.
-        if ((fAngle - this.angle > 180))
+        if ((previousAngle - this.angle > 180))
         {
             this.trabado = @"derecha";
-            this.angle = fAngle;
+            this.angle = previousAngle;
         }
-        if ((this.angle - fAngle > 180))
+        if ((this.angle - previousAngle > 180))
         {
             this.trabado = @"izquierda";
-            this.angle = fAngle;
+            this.angle = previousAngle;
         }
         // In the editor the layout is rebuilt every GUI call so screen size changes show at once.
         if (Application.isEditor)

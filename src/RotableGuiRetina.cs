@@ -70,18 +70,18 @@ public class RotableGuiRetina : MonoBehaviour
     {
         // Holds the previous angle when the new one differs by more than 180 degrees and marks the
         // side in trabado.
-        var fAngle = this.angle;
+        var previousAngle = this.angle;
         this.angle = -this.steeringWheelScript.angle;
         this.trabado = null;
-        if ((fAngle - this.angle > 180))
+        if ((previousAngle - this.angle > 180))
         {
             this.trabado = @"derecha";
-            this.angle = fAngle;
+            this.angle = previousAngle;
         }
-        if ((this.angle - fAngle > 180))
+        if ((this.angle - previousAngle > 180))
         {
             this.trabado = @"izquierda";
-            this.angle = fAngle;
+            this.angle = previousAngle;
         }
         // Rebuilds the layout every GUI call in the editor so screen size changes show at once.
         if (Application.isEditor)

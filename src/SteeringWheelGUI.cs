@@ -97,21 +97,21 @@ public class SteeringWheelGUI : MonoBehaviour
 		else
 		{
 			// Every touch inside the square overwrites angle, so the last one listed wins.
-			foreach (Touch ua in Input.touches)
+			foreach (Touch touch in Input.touches)
 			{			
-				if (ua.position.x > 0)
+				if (touch.position.x > 0)
 				{
-					if (ua.position.x < sizeMultiplier1)
+					if (touch.position.x < sizeMultiplier1)
 					{
-						if (ua.position.y > 0)
+						if (touch.position.y > 0)
 						{
-							if (ua.position.y < sizeMultiplier1)
+							if (touch.position.y < sizeMultiplier1)
 							{
-								if (ua.position.x < sizeMultiplier2)
+								if (touch.position.x < sizeMultiplier2)
 								{
-									angle = (-Vector2.Angle(new Vector2(0,1),ua.position - pivotPoint));
+									angle = (-Vector2.Angle(new Vector2(0,1),touch.position - pivotPoint));
 								}
-								else angle = (Vector2.Angle(new Vector2(0,1),ua.position - pivotPoint));
+								else angle = (Vector2.Angle(new Vector2(0,1),touch.position - pivotPoint));
 							}
 						}
 					}

@@ -64,21 +64,21 @@ public class SteeringWheelRetina : MonoBehaviour
 		else
 		{
 			// The last touch inside the 320 px square sets angle.
-			foreach (Touch ua in Input.touches)
+			foreach (Touch touch in Input.touches)
 			{			
-				if (ua.position.x > 0)
+				if (touch.position.x > 0)
 				{
-					if (ua.position.x < 320)
+					if (touch.position.x < 320)
 					{
-						if (ua.position.y > 0)
+						if (touch.position.y > 0)
 						{
-							if (ua.position.y < 320)
+							if (touch.position.y < 320)
 							{
-								if (ua.position.x < 160)
+								if (touch.position.x < 160)
 								{
-									angle = (-Vector2.Angle(new Vector2(0,1),ua.position - pivotPoint));
+									angle = (-Vector2.Angle(new Vector2(0,1),touch.position - pivotPoint));
 								}
-								else angle = (Vector2.Angle(new Vector2(0,1),ua.position - pivotPoint));
+								else angle = (Vector2.Angle(new Vector2(0,1),touch.position - pivotPoint));
 							}
 						}
 					}
