@@ -49,7 +49,7 @@ public class BotonEngancharDesenganchar : MonoBehaviour
                 }
             }
         }
-        else if ((Input.GetMouseButtonDown(0) && this.guiTexture.HitTest(Input.mousePosition)))
+        else if (Input.GetMouseButtonDown(0) && this.guiTexture.HitTest(Input.mousePosition))
         {
             if (this.engancheAcopladoScript.enganchado)
             {

@@ -77,7 +77,7 @@ public class CamionManejo : MonoBehaviour
         }
         this.MiddleLeftWheel.brakeTorque = this.BrakeTorque * this.pedalFreno.brake;
         this.MiddleRightWheel.brakeTorque = this.BrakeTorque * this.pedalFreno.brake;
-        if ((this.pedalAcelerador.forward == 0 && this.pedalFreno.brake == 0))
+        if (this.pedalAcelerador.forward == 0 && this.pedalFreno.brake == 0)
         {
             // With neither pedal pressed a light constant brake of 50 keeps the truck from rolling
             // freely.
@@ -93,11 +93,11 @@ public class CamionManejo : MonoBehaviour
         }
         else
         {
-            this.FrontLeftWheel.steerAngle = 30 * Input.GetAxis(@"Horizontal");
-            this.FrontRightWheel.steerAngle = 30 * Input.GetAxis(@"Horizontal");
+            this.FrontLeftWheel.steerAngle = 30 * Input.GetAxis("Horizontal");
+            this.FrontRightWheel.steerAngle = 30 * Input.GetAxis("Horizontal");
             // On desktop the keyboard axis steers, and the on-screen wheel takes over only when
             // that axis is exactly zero.
-            if (Input.GetAxis(@"Horizontal") == 0)
+            if (Input.GetAxis("Horizontal") == 0)
             {
                 this.FrontLeftWheel.steerAngle = -this.volante.angle / 5;
                 this.FrontRightWheel.steerAngle = -this.volante.angle / 5;

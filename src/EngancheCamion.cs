@@ -26,7 +26,7 @@ public class EngancheCamion : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerStay(Collider other)
     {
-        if ((this.collider.tag == @"EngancheCamion" && other.tag == @"EngancheAcoplado"))
+        if (this.collider.tag == "EngancheCamion" && other.tag == "EngancheAcoplado")
         {
             if (!this.enganchado)
             {
@@ -38,7 +38,7 @@ public class EngancheCamion : MonoBehaviour
     }
     public virtual void OnTriggerExit(Collider other)
     {
-        if ((this.collider.tag == @"EngancheCamion" && other.tag == @"EngancheAcoplado"))
+        if (this.collider.tag == "EngancheCamion" && other.tag == "EngancheAcoplado")
         {
             if (!this.enganchado)
             {

@@ -38,7 +38,7 @@ public class PalancaCambios : MonoBehaviour
                 }
             }
         }
-        else if ((Input.GetMouseButtonDown(0) && this.gTexture.HitTest(Input.mousePosition)))
+        else if (Input.GetMouseButtonDown(0) && this.gTexture.HitTest(Input.mousePosition))
         {
             if (this.palancaReversa)
             {

@@ -34,7 +34,7 @@ public class PedalAcelerador : MonoBehaviour
         }
         else
         {
-            if ((Input.GetMouseButton(0) && this.guiTexture.HitTest(Input.mousePosition)))
+            if (Input.GetMouseButton(0) && this.guiTexture.HitTest(Input.mousePosition))
             {
                 color = this.guiTexture.color;
                 color.a = 0.35f;
@@ -49,7 +49,7 @@ public class PedalAcelerador : MonoBehaviour
                 this.guiTexture.color = color;
                 this.forward = 1;
             }
-            if ((Input.GetKey(@"w") || Input.GetKey(KeyCode.UpArrow)))
+            if (Input.GetKey("w") || Input.GetKey(KeyCode.UpArrow))
             {
                 color = this.guiTexture.color;
                 color.a = 0.35f;

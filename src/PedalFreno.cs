@@ -30,7 +30,7 @@ public class PedalFreno : MonoBehaviour
         }
         else
         {
-            if ((Input.GetMouseButton(0) && this.guiTexture.HitTest(Input.mousePosition)))
+            if (Input.GetMouseButton(0) && this.guiTexture.HitTest(Input.mousePosition))
             {
                 color = this.guiTexture.color;
                 color.a = 0.35f;
@@ -45,7 +45,7 @@ public class PedalFreno : MonoBehaviour
                 this.guiTexture.color = color;
                 this.brake = 1;
             }
-            if ((Input.GetKey(@"s") || Input.GetKey(KeyCode.DownArrow)))
+            if (Input.GetKey("s") || Input.GetKey(KeyCode.DownArrow))
             {
                 color = this.guiTexture.color;
                 color.a = 0.35f;

@@ -91,14 +91,14 @@ public class RotableGui : MonoBehaviour
         this.trabado = null;
         // A jump of more than 180 degrees is taken as a wrap past the stop, so the old angle is
         // kept and trabado records the side.
-        if ((previousAngle - this.angle > 180))
+        if (previousAngle - this.angle > 180)
         {
-            this.trabado = @"derecha";
+            this.trabado = "derecha";
             this.angle = previousAngle;
         }
-        if ((this.angle - previousAngle > 180))
+        if (this.angle - previousAngle > 180)
         {
-            this.trabado = @"izquierda";
+            this.trabado = "izquierda";
             this.angle = previousAngle;
         }
         // In the editor the layout is rebuilt every GUI call so screen size changes show at once.

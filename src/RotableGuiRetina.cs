@@ -73,14 +73,14 @@ public class RotableGuiRetina : MonoBehaviour
         var previousAngle = this.angle;
         this.angle = -this.steeringWheelScript.angle;
         this.trabado = null;
-        if ((previousAngle - this.angle > 180))
+        if (previousAngle - this.angle > 180)
         {
-            this.trabado = @"derecha";
+            this.trabado = "derecha";
             this.angle = previousAngle;
         }
-        if ((this.angle - previousAngle > 180))
+        if (this.angle - previousAngle > 180)
         {
-            this.trabado = @"izquierda";
+            this.trabado = "izquierda";
             this.angle = previousAngle;
         }
         // Rebuilds the layout every GUI call in the editor so screen size changes show at once.

@@ -16,11 +16,11 @@ public class RotateCamera : MonoBehaviour
     }
     public virtual void Update()
     {
-        if (Input.GetKey(@"q"))
+        if (Input.GetKey("q"))
         {
             this.transform.Rotate(0, 90 * Time.deltaTime, 0);
         }
-        else if (Input.GetKey(@"e"))
+        else if (Input.GetKey("e"))
         {
             this.transform.Rotate(0, -90 * Time.deltaTime, 0);
         }
