@@ -64,9 +64,8 @@ public class CameraControl : MonoBehaviour
         else
         {
             // Reached with no finger on the screen of a phone, or on desktop with no mouse button
-            // held. The Slerp factor grows with
-            // Time.time, so after 10 seconds of play it is 1 and the rotation snaps straight to
-            // startRotation.
+            // held. The Slerp factor grows with Time.time, so after 10 seconds of play it is 1 and
+            // the rotation snaps straight to startRotation.
             this.cameraTarget.localRotation = Quaternion.Slerp(this.cameraTarget.localRotation, this.startRotation, Time.time * 0.1f);
         }
     }
